@@ -21,7 +21,6 @@ namespace UnityEngine
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator *(Vector3 a, float f) => new Vector3(a.x * f, a.y * f, a.z * f);
-        public override string ToString() => $"({x}, {y}, {z})";
     }
 
     public struct Color
@@ -107,11 +106,10 @@ namespace UnityEngine
             return component != null;
         }
 
-        public Component AddComponent(Type type)
+        internal Component AddComponent(Type type)
         {
             Component component = (Component)Activator.CreateInstance(type);
             component.gameObject = this;
-            component.name = name;
             components.Add(component);
             return component;
         }
