@@ -21,7 +21,8 @@ public class JobTests
             Time.Frame(1 / 60f);
     }
 
-    static GameObject Root(string name) => SceneManager.GetActiveScene().GetRootGameObjects().Single(o => o.name == name);
+    /// <summary>The newest root object of that name: each visit to Intro keeps one more music object.</summary>
+    static GameObject Root(string name) => SceneManager.GetActiveScene().GetRootGameObjects().Last(o => o.name == name);
 
     static string Sprite(string name) => Root(name).GetComponent<Image>().sprite.name;
 
